@@ -26,6 +26,11 @@ public class Item
         quantity = _quantity;
     }
 
+    //for the quest data file, whose reader needs a constructor without parameters
+    private Item()
+    {
+    }
+
 }
 
 /*===============================================
