@@ -377,6 +377,7 @@ public class UImanager : MonoBehaviour
 
                 //if the quest is completed, and they reward the player back
                 case QuestStatus.Completed:
+                    totalPage = curVillager.quest.completion.chatBoxes.Count;
                     StartCoroutine(RevealText(curVillager.quest.completion.chatBoxes[curPage]));
                     break;
 
@@ -499,6 +500,7 @@ public class UImanager : MonoBehaviour
 
                         questLogPanel.SetActive(false);
                         talkingPanel.SetActive(false);
+                        havingDialog = false;
                         break;
 
                     //if player already complete the quest
@@ -523,6 +525,7 @@ public class UImanager : MonoBehaviour
                             //return to Original animation
                             curVillager.ChangeAnimation("Idle");
                             talkingPanel.SetActive(false);
+                            havingDialog = false;
 
                             //Toggle callback for quest completion
                             curVillager.ChangeStatus(QuestStatus.NoQuest);
@@ -536,6 +539,7 @@ public class UImanager : MonoBehaviour
                         //return to Original animation
                         curVillager.ChangeAnimation("Idle");
                         talkingPanel.SetActive(false);
+                        havingDialog = false;
                         break;
                 }
 

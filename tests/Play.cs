@@ -33,6 +33,25 @@ public sealed class Play
         return this;
     }
 
+    // The village of a new game, a moment after New Game is clicked.
+    public static Play NewGame()
+    {
+        return new Play().Do("click NewGame; wait 0.5");
+    }
+
+    // A button pressed for one frame.
+    public static string Tap(string button)
+    {
+        return "press " + button + "; wait 0.02; release " + button + "; ";
+    }
+
+    public static GameObject Place(string name, float x, float y)
+    {
+        GameObject go = GameObject.Find(name);
+        go.transform.position = new Vector3(x, y, 0f);
+        return go;
+    }
+
     // What was printed since the last call.
     public string Printed()
     {
