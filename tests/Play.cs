@@ -39,6 +39,12 @@ public sealed class Play
         return new Play().Do("click NewGame; wait 0.5");
     }
 
+    // The dungeon, reached by the village's teleport tile, once the fade has cleared.
+    public static Play Dungeon()
+    {
+        return NewGame().Do("axis Vertical -1; wait 3; axis Vertical 0; wait 2");
+    }
+
     // A button pressed for one frame.
     public static string Tap(string button)
     {
