@@ -13,4 +13,15 @@ public class MenuTests
         Assert.Contains("music menuBGM 0.4", second.Printed());
         Assert.Equal(0.3f, AudioManager.audioPlay.sfxVol);
     }
+
+    [Fact]
+    public void NewGameLoadsTheVillageWithItsMusicAndThePlayer()
+    {
+        Play play = new Play();
+        Assert.Equal(new[] { "scene MainMenu", "music menuBGM 1" }, play.Printed().Trim().Split('\n'));
+        play.Do("click NewGame");
+        Assert.Equal(new[] { "music villageBGM 1", "scene Village" }, play.Printed().Trim().Split('\n'));
+        Assert.Equal("Player", GameObject.FindGameObjectWithTag("Player").name);
+        Assert.False(GameSaver.loading);
+    }
 }
