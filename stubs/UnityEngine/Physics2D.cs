@@ -126,18 +126,18 @@ namespace UnityEngine
             }
 
             List<Collider2D> colliders = LiveColliders();
-            foreach (Collider2D a in colliders)
+            List<Rigidbody2D> bodies = colliders.ConvertAll(c => c.Body);
+            for (int i = 0; i < colliders.Count; i++)
             {
-                Rigidbody2D body = a.Body;
-                if (body == null || a.isTrigger)
+                if (bodies[i] == null || colliders[i].isTrigger)
                 {
                     continue;
                 }
-                foreach (Collider2D b in colliders)
+                for (int j = 0; j < colliders.Count; j++)
                 {
-                    if (!b.isTrigger && b.Body != body)
+                    if (!colliders[j].isTrigger && bodies[j] != bodies[i])
                     {
-                        body.transform.position += (Vector3)PushOut(a, b);
+                        bodies[i].transform.position += (Vector3)PushOut(colliders[i], colliders[j]);
                     }
                 }
             }
@@ -148,7 +148,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    Rigidbody2D bodyA = a.Body, bodyB = b.Body;
+                    Rigidbody2D bodyA = bodies[i], bodyB = bodies[j];
                     if ((bodyA == null && bodyB == null) || bodyA == bodyB || !a.Live || !b.Live || !Touching(a, b))
                     {
                         continue;
