@@ -46,8 +46,8 @@ public static class Scenes
         Label("Title", "Top-down RPG", menu.transform, 0, 200);
         ButtonObject("NewGame", "New Game", menu.transform, 0, 60, main.NewGame);
         ButtonObject("Continue", "Continue", menu.transform, 0, 0, main.Continue);
-        SliderObject("Music", menu.transform, -60, main.MusicVolume);
-        SliderObject("Sfx", menu.transform, -120, main.SfxVolume);
+        main.musicSlider = SliderObject("Music", menu.transform, -60, main.MusicVolume);
+        main.sfxSlider = SliderObject("Sfx", menu.transform, -120, main.SfxVolume);
     }
 
     static void Village()
@@ -457,11 +457,12 @@ public static class Scenes
     }
 
     // The slider starts full, as the volumes do.
-    static void SliderObject(string name, Transform parent, float y, UnityAction<float> onChange)
+    static Slider SliderObject(string name, Transform parent, float y, UnityAction<float> onChange)
     {
         Slider slider = Make(name, 0, y, parent).AddComponent<Slider>();
         slider.value = 1f;
         slider.onValueChanged.AddListener(onChange);
+        return slider;
     }
 }
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 /// <summary>
 /// The first scene's buttons and sliders: start a new game, continue a saved one, set the volumes.
@@ -8,9 +9,16 @@ public class MainMenu : MonoBehaviour
 {
     [Tooltip("Scene a new or continued game starts in")]
     public string firstLevel = "Village";
+    [Tooltip("Slider that sets the music volume")]
+    public Slider musicSlider;
+    [Tooltip("Slider that sets the sound effects volume")]
+    public Slider sfxSlider;
 
     private void Start()
     {
+        //the sliders show the volumes kept on the device
+        musicSlider.value = AudioManager.audioPlay.bgmVol;
+        sfxSlider.value = AudioManager.audioPlay.sfxVol;
         AudioManager.sounds.ChangeBGM(SceneManager.GetActiveScene().name);
     }
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests
@@ -12,6 +13,11 @@ public class MenuTests
         Play second = new Play(first.dataPath);
         Assert.Contains("music menuBGM 0.4", second.Printed());
         Assert.Equal(0.3f, AudioManager.audioPlay.sfxVol);
+        Assert.Equal(0.4f, GameObject.Find("Music").GetComponent<Slider>().value);
+        Assert.Equal(0.3f, GameObject.Find("Sfx").GetComponent<Slider>().value);
+
+        second.Do("slide Music 1.5");
+        Assert.Equal(1f, AudioManager.audioPlay.bgmVol);
     }
 
     [Fact]

@@ -309,14 +309,15 @@ namespace UnityEngine.UI
         float current;
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
-        // Setting the value calls the listeners, as moving the slider does.
+        // Setting the value keeps it within the slider's range of 0 to 1 and calls the listeners
+        // with it, as moving the slider does.
         public float value
         {
             get { return current; }
             set
             {
-                current = value;
-                onValueChanged.Invoke(value);
+                current = Mathf.Clamp(value, 0f, 1f);
+                onValueChanged.Invoke(current);
             }
         }
     }
