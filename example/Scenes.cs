@@ -456,11 +456,10 @@ public static class Scenes
         Label("Text", label, button.transform, 0, 0);
     }
 
-    // The slider starts full, as the volumes do.
+    // MainMenu.Start sets the slider to the kept volume.
     static Slider SliderObject(string name, Transform parent, float y, UnityAction<float> onChange)
     {
         Slider slider = Make(name, 0, y, parent).AddComponent<Slider>();
-        slider.value = 1f;
         slider.onValueChanged.AddListener(onChange);
         return slider;
     }
