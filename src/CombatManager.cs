@@ -205,8 +205,9 @@ public class CombatManager : MonoBehaviour
         pb.attacking = true;
         for (int i = 0; i < repeatCnt; i++)
         {
-            // If a block has cleared pb.attacking, the remaining pulses are skipped.
-            if (!pb.attacking)
+            // A block ends the attack: the remaining pulses are skipped while it is held, and once
+            // its release has cleared pb.attacking.
+            if (!pb.attacking || anim.GetBool("Blocking"))
                 continue;
             hitBox.enabled = true;
             activeHitBoxes.Add(hitBox);
@@ -222,7 +223,9 @@ public class CombatManager : MonoBehaviour
             if (i + 1 != repeatCnt)
                 yield return new WaitForSeconds(downTime);
         }
-        pb.attacking = false;
+        // A block still held keeps pb.attacking set; its release clears it.
+        if (!anim.GetBool("Blocking"))
+            pb.attacking = false;
     }
     /// <summary>
     /// Places the object offset units toward the facing direction and turns it to match; flipX

@@ -55,11 +55,14 @@ public class PlayerTests
         Play play = Play.NewGame();
         PlayerBehaviour player = Play.Get<PlayerBehaviour>("Player");
         Play.Place("Slime", 2f, 0f);
-        play.Do(Play.Tap("Fire1") + "wait 0.1; press Block; wait 0.1");
+        play.Do(Play.Tap("Fire1") + "wait 0.48;" + Play.Tap("Fire1") + "wait 0.14; press Block; wait 0.12");
+        // The second pulse of PokePoke stays off, and the block holds the player once the attack is over.
         Assert.False(Play.Get<Collider2D>("PokeHitBox").enabled);
         Assert.True(player.GetComponent<Animator>().GetBool("Blocking"));
         Assert.Equal(5f, player.damageReduce);
         Assert.False(Play.Get<ParticleSystem>("BlockEffect").IsAlive());
+        play.Do("axis Horizontal 1; wait 0.4; axis Horizontal 0");
+        Assert.Equal(0f, player.transform.position.x);
 
         play.Do("wait 4");
         Assert.True(Play.Get<ParticleSystem>("BlockEffect").IsAlive());
