@@ -118,7 +118,7 @@ public class BossEnemy : EnemyBehaviour
 
     public override void OnTriggerEnter2D(Collider2D collision)
     {
-        if (collision.gameObject.tag == "Player Melee Atk" && eniHealth != 0)
+        if (collision.gameObject.tag == "Player Melee Atk" && eniHealth > 0)
         {
             // The health value is a fraction: damage is divided by EnemyHP.
             EnemyHealth -= CombatManager.playerMeleeDmg / EnemyHP;

@@ -504,7 +504,7 @@ public class EnemyBehaviour : MonoBehaviour
         }
 
         //if the attack collides with enemy, deducting the health of the enemy
-        if (collision.gameObject.tag == "Player Melee Atk" && eniHealth != 0)
+        if (collision.gameObject.tag == "Player Melee Atk" && eniHealth > 0)
         {
             // Damage becomes a fraction of full health: with 10 damage and EnemyHP 50, health
             // drops 0.2 per hit.
@@ -532,8 +532,7 @@ public class EnemyBehaviour : MonoBehaviour
     //to check whether the enemy health is at 0, to destory the object from the screen
     public virtual void Death()
     {
-        // Nothing stops this running more than once if health is set again while at or below zero,
-        // which starts another DeathDelay.
+        // Runs once, since hits land only while health is above zero and so do not set it again.
         if (eniHealth <= 0)
         {
             AddFriction();

@@ -25,12 +25,15 @@ public class EnemyTests
     {
         Play play = Play.NewGame();
         EnemyBehaviour slime = Play.Place("Slime", 0f, -0.9f).GetComponent<EnemyBehaviour>();
-        slime.EnemyHP = 5f;
+        slime.EnemyHP = 4f;
+        play.Printed();
         play.Do(Play.Tap("Fire1") + "wait 0.2");
         Assert.True(slime.GetComponent<Animator>().GetBool("Death"));
         Assert.Empty(GameObject.FindGameObjectsWithTag("enemyHP"));
         Assert.Null(GameObject.Find("Potion"));
-        play.Do("wait 0.5");
+        // A hit during the death delay finds it dead.
+        play.Do("wait 0.2;" + Play.Tap("Fire1") + "wait 0.3");
+        Assert.Single(play.Printed().Split('\n'), line => line == "sound enemyHit 1");
         Assert.True(slime == null);
         Assert.NotNull(GameObject.Find("DeathEffect(Clone)"));
         Assert.NotNull(GameObject.Find("Potion").GetComponent<ItemBehaviour>());
@@ -117,8 +120,8 @@ public class EnemyTests
 
         boss.EnemyHP = 1f;
         Play.Place("Player", boss.transform.position.x, boss.transform.position.y - 1.2f);
-        play.Do("axis Vertical 1; wait 0.02; axis Vertical 0;" + Play.Tap("Fire1") + "wait 0.2");
-        Assert.Contains("sound enemyBossDeath 1", play.Printed());
+        play.Do("axis Vertical 1; wait 0.02; axis Vertical 0;" + Play.Tap("Fire1") + "wait 0.4;" + Play.Tap("Fire1") + "wait 0.2");
+        Assert.Single(play.Printed().Split('\n'), line => line == "sound enemyBossDeath 1");
         Assert.True(boss.lockDoor == null);
         Assert.Empty(GameObject.FindGameObjectsWithTag("enemyHP"));
     }
