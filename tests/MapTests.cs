@@ -16,6 +16,10 @@ public class MapTests
         Assert.Equal(shown, second.enabled);
         play.Do("wait 0.5");
         Assert.Equal(shown, first.enabled);
+
+        // A total time of zero is ignored, and the frame still ends.
+        Play.Get<TileAnimator>("Water_frame1").TotalAnimationTime = 0f;
+        Assert.True(System.Threading.Tasks.Task.Run(() => play.Do("wait 0.1")).Wait(10000));
     }
 
     [Fact]

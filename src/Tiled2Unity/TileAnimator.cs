@@ -30,9 +30,9 @@ namespace Tiled2Unity
         void Update()
         {
             this.timer += Time.deltaTime;
-            // TotalAnimationTime must be above zero, because the loop only ends once timer is at
-            // or below it.
-            while (this.timer > this.TotalAnimationTime)
+            // A TotalAnimationTime at or below zero is ignored, as the timer could never be brought
+            // within it.
+            while (this.TotalAnimationTime > 0 && this.timer > this.TotalAnimationTime)
             {
                 this.timer -= this.TotalAnimationTime;
             }
