@@ -63,8 +63,7 @@ public class ChargeEnemy : EnemyBehaviour
                 InvokeRepeating("IdleMovement", 0, maxTime);
                 idleMove = true;
             }
-
-            if (!charge)
+            else if (!charge)
             {
                 // The flag allows only one charge at a time; ChargeAttack clears it at the end.
                 charge = true;
