@@ -491,7 +491,7 @@ public class EnemyBehaviour : MonoBehaviour
     public virtual void OnTriggerEnter2D(Collider2D collision)
     {
         //an instantiation of enemy's healthbar
-        if (collision.gameObject.tag == "Player Melee Atk" && currentHP == null)
+        if (collision.gameObject.tag == "Player Melee Atk" && currentHP == null && eniHealth > 0)
         {
             //a finding of canvas in the hierarchy so it can be a child of the canvas component
             canvas = FindObjectOfType<Canvas>();

@@ -35,6 +35,7 @@ public class EnemyTests
         play.Do("wait 0.2;" + Play.Tap("Fire1") + "wait 0.3");
         Assert.Single(play.Printed().Split('\n'), line => line == "sound enemyHit 1");
         Assert.True(slime == null);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("enemyHP"));
         Assert.NotNull(GameObject.Find("DeathEffect(Clone)"));
         Assert.NotNull(GameObject.Find("Potion").GetComponent<ItemBehaviour>());
     }
