@@ -77,8 +77,7 @@ public class TransportBehaviour : MonoBehaviour
             // The destination scene name is passed to the quest log before loading, so a location
             // quest with that name counts as visited.
             uiManager.UpdateQuestLog(pos.locationToLoad);
-            string a = pos.locationToLoad;
-            StartCoroutine(FadeOut(a));
+            StartCoroutine(FadeOut(pos.locationToLoad));
         }
 
     }
@@ -147,10 +146,9 @@ public class TransportBehaviour : MonoBehaviour
             if (tt.locationToLoad == previousLvl)
             {
 
-                GameObject tp = tps[i];
-                tilePos = tp.transform.position;
+                tilePos = tps[i].transform.position;
 
-                //this is to let the trasport teleport to the predecirst scene that is very acurately in contact with the teleportTile
+                //places the player on the spawn side of the tile, just clear of its collider
                 switch (pos.spawn)
                 {
                     case Direction.Down:
