@@ -156,9 +156,9 @@ public class UImanager : MonoBehaviour
         {
             a.text = string.Empty;
         }
-        for (int i1 = 1; i1 < questLogs.Length; i1++)
+        for (int slot = 1; slot < questLogs.Length; slot++)
         {
-            questLogs[i1].text = string.Empty;
+            questLogs[slot].text = string.Empty;
         }
 
         //get the button for how the button change when choose yes
@@ -249,8 +249,6 @@ public class UImanager : MonoBehaviour
                 // GetItemData returns null for a name not in itemDataBase, so every saved item
                 // name must exist there.
                 ItemData tempItem = GetItemData(data.invImages[i]);
-                Sprite itemSprite = tempItem.sprite;
-              
 
                 // Check if Healing Item
                 if (tempItem.healFactor > 0)
@@ -263,7 +261,7 @@ public class UImanager : MonoBehaviour
                     invSlots[i].onClick.AddListener(delegate { UseHealingItem(healFactor, nameOfItem); });
                 }
                 
-                invImages[i].sprite = itemSprite;
+                invImages[i].sprite = tempItem.sprite;
                 invTexts[i].text = data.invTexts[i];
             }
         }
