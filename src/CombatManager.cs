@@ -147,7 +147,7 @@ public class CombatManager : MonoBehaviour
     private void ResetAttacks()
     {
         // A fresh copy, so later Remove and AddRange calls leave initialAttacks untouched.
-        availableAttacks = new List<AttackType>(initialAttacks.ToArray());
+        availableAttacks = new List<AttackType>(initialAttacks);
     }
     private Attack GetAttack(AttackType attackType)
     {
